@@ -1,0 +1,72 @@
+using UnityEngine;
+using GooglePlayGames;
+using GooglePlayGames.BasicApi;
+
+public class GooglePlayGamesManager : Cross.SingletonDontDestroy<GooglePlayGamesManager>
+{
+    public static bool googlePlaySignIn = false;
+
+    static System.Action<bool> ec;
+
+    public static void Initialize(System.Action action )
+    {
+        SignIn(action);
+    }
+
+    public static void SignIn(System.Action action)
+    {
+#if UNITY_ANDROID && !UNITY_EDITOR
+
+        PlayGamesPlatform.Activate();
+#endif
+        Social.localUser.Authenticate((bool success) => {
+            Debug.Log("login: " + success);
+            if (success)
+            {
+                googlePlaySignIn = true;
+                action.Invoke();
+            }
+            else
+            {
+                action.Invoke();
+            }
+
+        });
+
+    }
+
+
+    public static void SignOut()
+    {
+        ((PlayGamesPlatform)Social.Active).SignOut();
+        googlePlaySignIn = false;
+    }
+
+    public static void GooglePlayScoreSet(int score, string id)
+    {
+#if UNITY_ANDROID && !UNITY_EDITOR
+        long tempScore = score;
+        string tempID = id;
+       
+        if(ec==null)
+        {
+
+            ec = (bool success) =>
+            {
+                Debug.Log("login: " + success);
+                if (success)
+                {
+
+                }
+            };
+
+        }
+
+
+        Social.ReportScore(tempScore, tempID, ec);
+
+       
+#endif
+    }
+
+}

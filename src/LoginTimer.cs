@@ -1,0 +1,123 @@
+using UnityEngine;
+using Cross.WebService;
+
+/// <summary>
+/// Keeps per-session login seconds and play counts, plus a daily best that resets when the calendar
+/// day advances, all in PlayerPrefs.
+/// </summary>
+public class LoginTimer : MonoBehaviour {
+
+    const string OneLoginSecondSave = "OneLoginSecondSave";
+    public const string OnePlayCountSave = "OnePlayCountSave";
+    public const string DailyBestSave = "DailyBestSave";
+    const string YearSave = "YearSave";
+    const string MonthSave = "MonthSave";
+    const string DaySave = "DaySave";
+
+    float time;
+
+    public static int OneLoginSecond
+    {
+        get { return PlayerPrefs.GetInt(OneLoginSecondSave); }
+        set { PlayerPrefs.SetInt(OneLoginSecondSave,value); }
+    }
+
+    public static int OnePlayCount
+    {
+        get { return PlayerPrefs.GetInt(OnePlayCountSave); }
+        set { PlayerPrefs.SetInt(OnePlayCountSave, value); }
+    }
+
+    public static int DailyBest
+    {
+        get { return PlayerPrefs.GetInt(DailyBestSave); }
+        set { PlayerPrefs.SetInt(DailyBestSave, value); }
+    }
+
+    public static int Year
+    {
+        get { return PlayerPrefs.GetInt(YearSave); }
+        set { PlayerPrefs.SetInt(YearSave, value); }
+    }
+
+    public static int Month
+    {
+        get { return PlayerPrefs.GetInt(MonthSave); }
+        set { PlayerPrefs.SetInt(MonthSave, value); }
+    }
+
+    public static int Day
+    {
+        get { return PlayerPrefs.GetInt(DaySave); }
+        set { PlayerPrefs.SetInt(DaySave, value); }
+    }
+
+    void Start()
+    {
+        // Year 0 means no date was ever saved, because PlayerPrefs returns 0 for a missing key;
+        // today is stored as the baseline.
+        if (Year == 0)
+        {
+            Year = System.DateTime.Today.Year;
+            Month = System.DateTime.Today.Month;
+            Day = System.DateTime.Today.Day;
+            PlayerPrefs.Save();
+        }
+
+        // Dates are compared as concatenated digit strings without padding, e.g. 2024-1-15 gives
+        // "2024115" and 2024-11-5 gives "2024115" too, so some day changes do not compare as
+        // later.
+        var a = System.DateTime.Today.Year.ToString();
+        var b = System.DateTime.Today.Month.ToString();
+        var c = System.DateTime.Today.Day.ToString();
+        c = a + b + c;
+
+        var d = Year.ToString();
+        var e = Month.ToString();
+        var f = Day.ToString();
+        f = d + e + f;
+
+        // DailyBest is cleared only when today compares greater than the saved date.
+        if (int.Parse(c) > int.Parse(f))
+        {
+            DailyBest = 0;
+            Year = System.DateTime.Today.Year;
+            Month = System.DateTime.Today.Month;
+            Day = System.DateTime.Today.Day;
+            PlayerPrefs.Save();
+        }
+
+        print(c);
+        print(f);
+        // Session counters restart on every launch.
+        OneLoginSecond = 0;
+        OnePlayCount = 0;
+        PlayerPrefs.Save();
+    }
+
+    void Update()
+    {
+        // Time.time counts seconds since startup, so this holds the elapsed session time.
+        time = Time.time;
+    }
+
+    void OnApplicationQuit()
+    {
+        // Adds the whole elapsed time, not the time since the last save; a pause followed by a
+        // quit adds the earlier seconds again.
+        OneLoginSecond += Mathf.FloorToInt(time);
+        PlayerPrefs.Save();
+    }
+
+    void OnApplicationPause(bool pause)
+    {
+        OneLoginSecond += Mathf.FloorToInt(time);
+        PlayerPrefs.Save();
+    }
+
+    void DataSend()
+    {
+        Service.InsertCommonHistory(3, Utility.GenerateId, null,null,OneLoginSecond, OnePlayCount,null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null);
+
+    }
+}
