@@ -64,17 +64,16 @@ public class LoginTimer : MonoBehaviour {
             PlayerPrefs.Save();
         }
 
-        // Dates are compared as concatenated digit strings without padding, e.g. 2024-1-15 gives
-        // "2024115" and 2024-11-5 gives "2024115" too, so some day changes do not compare as
-        // later.
+        // Dates are compared as concatenated digit strings with two-digit month and day, e.g.
+        // 2024-1-31 gives "20240131" and 2024-2-1 gives "20240201", so every later day is greater.
         var a = System.DateTime.Today.Year.ToString();
-        var b = System.DateTime.Today.Month.ToString();
-        var c = System.DateTime.Today.Day.ToString();
+        var b = System.DateTime.Today.Month.ToString("00");
+        var c = System.DateTime.Today.Day.ToString("00");
         c = a + b + c;
 
         var d = Year.ToString();
-        var e = Month.ToString();
-        var f = Day.ToString();
+        var e = Month.ToString("00");
+        var f = Day.ToString("00");
         f = d + e + f;
 
         // DailyBest is cleared only when today compares greater than the saved date.
@@ -89,7 +88,8 @@ public class LoginTimer : MonoBehaviour {
 
         print(c);
         print(f);
-        // Session counters restart on every launch.
+        // The last session's figures are sent before the session counters restart.
+        DataSend();
         OneLoginSecond = 0;
         OnePlayCount = 0;
         PlayerPrefs.Save();
@@ -103,15 +103,14 @@ public class LoginTimer : MonoBehaviour {
 
     void OnApplicationQuit()
     {
-        // Adds the whole elapsed time, not the time since the last save; a pause followed by a
-        // quit adds the earlier seconds again.
-        OneLoginSecond += Mathf.FloorToInt(time);
+        // time is the whole session so far, so it replaces the count rather than adding to it.
+        OneLoginSecond = Mathf.FloorToInt(time);
         PlayerPrefs.Save();
     }
 
     void OnApplicationPause(bool pause)
     {
-        OneLoginSecond += Mathf.FloorToInt(time);
+        OneLoginSecond = Mathf.FloorToInt(time);
         PlayerPrefs.Save();
     }
 

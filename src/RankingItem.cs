@@ -48,8 +48,8 @@ public class RankingItem : MonoBehaviour {
             nameText.text = name;
         }
 
-        // Fields are not zero-padded, e.g. 9:05 shows as "9:5".
-        DateText.text = string.Empty + date.Year + "-" + date.Month + "-" + date.Day + " " + date.Hour + ":" + date.Minute;
+        // Only the minutes are zero-padded, e.g. 9:05 shows as "9:05".
+        DateText.text = string.Empty + date.Year + "-" + date.Month + "-" + date.Day + " " + date.Hour + ":" + date.Minute.ToString("00");
 
         countryText.text = string.Empty + country + string.Empty;
 

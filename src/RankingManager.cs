@@ -339,14 +339,14 @@ public class RankingManager : MonoBehaviour {
                 }
                 if (m.list[i].generateId == Utility.GenerateId)
                 {
+                    string rank = (i + 1) + (i == 0 ? "st" : i == 1 ? "nd" : i == 2 ? "rd" : "th");
                     if (string.IsNullOrEmpty(UserName))
                     {
-                        // Every rank gets "th", e.g. "1th".
-                        userYourNumberText.text = "YOU : " + (i + 1).ToString() + "th";
+                        userYourNumberText.text = "YOU : " + rank;
                     }
                     else
                     {
-                        userYourNumberText.text = UserName + " : " + (i + 1).ToString() + "th";
+                        userYourNumberText.text = UserName + " : " + rank;
                     }
                     rankInFlg = true;
                 }
@@ -415,13 +415,14 @@ public class RankingManager : MonoBehaviour {
 
                 if (m.list[i].generateId == Utility.GenerateId)
                 {
+                    string rank = (i + 1) + (i == 0 ? "st" : i == 1 ? "nd" : i == 2 ? "rd" : "th");
                     if (string.IsNullOrEmpty(UserName))
                     {
-                        userYourNumberText.text = "YOU : " + (i + 1).ToString() + "th";
+                        userYourNumberText.text = "YOU : " + rank;
                     }
                     else
                     {
-                        userYourNumberText.text = UserName + " : " + (i + 1).ToString() + "th";
+                        userYourNumberText.text = UserName + " : " + rank;
                     }
                     rankInFlg = true;
                 }

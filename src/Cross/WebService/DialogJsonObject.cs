@@ -1,0 +1,12 @@
+using System;
+
+namespace Cross.WebService
+{
+    /// <summary>
+    /// LoadDialog's reply.
+    /// </summary>
+    [Serializable]
+    public class DialogJsonObject
+    {
+    }
+}
