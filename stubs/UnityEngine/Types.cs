@@ -107,9 +107,9 @@ namespace UnityEngine
 	public static class Application
 	{
 		/// <summary>
-		/// The level last asked for; the stand-in has no scenes to load.
+		/// The level last asked for, which a host may clear; the stand-in has no scenes to load.
 		/// </summary>
-		public static string loadedLevelName { get; private set; }
+		public static string loadedLevelName { get; set; }
 
 		public static void LoadLevel(string name)
 		{
