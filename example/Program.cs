@@ -64,6 +64,7 @@ static class Program
 			Console.WriteLine("new start sent login seconds " + sent["int01"] + ", plays " + sent["int02"] + "; OneLoginSecond now " + LoginTimer.OneLoginSecond);
 
 			Screen("Google Play Games");
+			new GameObject("GooglePlayGamesManager").AddComponent<GooglePlayGamesManager>().gameObject.SendMessage("Awake");
 			GooglePlayGamesManager.SignIn(() => Console.WriteLine("signed in: " + GooglePlayGamesManager.googlePlaySignIn));
 			GooglePlayGamesManager.GooglePlayScoreSet(42, "leaderboard_best_score");
 			Console.WriteLine("leaderboard_best_score holds " + PlayGamesPlatform.Instance.leaderboards["leaderboard_best_score"]);

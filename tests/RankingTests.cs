@@ -71,13 +71,13 @@ public class RankingTests : SceneTest
 		PlayerPrefs.SetInt(BasketManager.HighScoreSave + 1, 50);
 		PlayerPrefs.SetInt(BasketManager.HighScoreSave + 3, 7);
 		PlayerPrefs.SetInt(BasketManager.HighScoreSave + 4, 1000);
+		server.players[me]["updateDatetime"] = "2026-03-04T09:05:00";
 		Screen().SetActive(true);
 
-		var date = DateTime.Parse((string)server.players[me]["updateDatetime"]);
 		Assert.Equal(new[] { "BESTSCORE RANKING", "NO NAME", "2nd", "57" }, Array.ConvertAll(HeaderFields[..4], Header));
 		Assert.Equal(3, Rows().Count);
 		Assert.StartsWith("1st|90|Ann|", Row(Rows()[0]));
-		Assert.Equal("2nd|50|NO NAME|" + date.Year + "-" + date.Month + "-" + date.Day + " " + date.Hour + ":" + date.Minute.ToString("00") + "|" + server.players[me]["countryCode"] + "|ARRIVAL\nSTAGE|3", Row(Rows()[1]));
+		Assert.Equal("2nd|50|NO NAME|2026-3-4 9:05|" + server.players[me]["countryCode"] + "|ARRIVAL\nSTAGE|3", Row(Rows()[1]));
 		Assert.StartsWith("3rd|10|", Row(Rows()[2]));
 	}
 

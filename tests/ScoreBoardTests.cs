@@ -11,13 +11,20 @@ public class ScoreBoardTests : SceneTest
 		return Frame(board, time);
 	}
 
-	[Fact]
-	public void StagesRunClearAndEndThroughTheBoard()
+	static GameObject Board(out GameControllerScript game)
 	{
 		var board = new GameObject("ScoreBoard");
 		board.AddComponent<PlayerOperation_ScoreManagerScript>();
-		var game = board.AddComponent<GameControllerScript>();
+		game = board.AddComponent<GameControllerScript>();
 		board.SendMessage("Start");
+		return board;
+	}
+
+	[Fact]
+	public void StagesRunClearAndEndThroughTheBoard()
+	{
+		GameControllerScript game;
+		var board = Board(out game);
 		var bean = game.gameBeanObj;
 		bean.scoreCurrentStage = 12;
 		bean.countCleanShot = bean.countCleanShotCurrentStage = 2;
@@ -58,10 +65,8 @@ public class ScoreBoardTests : SceneTest
 	[Fact]
 	public void StagePastTheSecondIsAlwaysCleared()
 	{
-		var board = new GameObject("ScoreBoard");
-		board.AddComponent<PlayerOperation_ScoreManagerScript>();
-		var game = board.AddComponent<GameControllerScript>();
-		board.SendMessage("Start");
+		GameControllerScript game;
+		var board = Board(out game);
 		game.gameBeanObj.currentStage = 3;
 		Assert.Equal("TEX_SCOREBOARD|3| - |0|0|59", Frame(board, 0.5f));
 		Frame(board, 61);
