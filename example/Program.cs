@@ -183,7 +183,7 @@ static class Program
 		var ranking = go.AddComponent<RankingManager>();
 		Set(ranking, "rankingItem", row);
 		var content = Set(ranking, "content", new RectTransform());
-		var rows = Set(ranking, "rankingItemList", new List<RankingItem>());
+		Set(ranking, "rankingItemList", new List<RankingItem>());
 		foreach (var name in new[] { "scoreTab", "totalTab", "comboTab" }) Set(ranking, name, Child<Image>(name));
 		Set(ranking, "tab1", new Sprite { name = "tab1" });
 		Set(ranking, "tab2", new Sprite { name = "tab2" });
@@ -199,10 +199,12 @@ static class Program
 		BasketManager.ScoreModeCombo = 6;
 		RankingManager.TotatlScore = 23;
 
+		// The board replaces its list of rows each time it is built.
+		Func<List<RankingItem>> rows = () => (List<RankingItem>)ranking.GetType().GetField("rankingItemList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ranking);
 		Action show = () =>
 		{
 			Console.WriteLine(string.Join(" | ", header.ConvertAll(t => t.text)));
-			foreach (var item in (List<RankingItem>)ranking.GetType().GetField("rankingItemList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ranking))
+			foreach (var item in rows())
 			{
 				var cells = new List<string>();
 				foreach (var name in new[] { "numberText", "scoreText", "nameText", "DateText", "countryText", "levelComboText", "levelText" })
@@ -225,7 +227,7 @@ static class Program
 		show();
 		Console.WriteLine("rows in content: " + content.childCount);
 
-		var list = (List<RankingItem>)ranking.GetType().GetField("rankingItemList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ranking);
+		var list = rows();
 		list[0].transform.position = new Vector3(0, 5, 0);
 		go.SendMessage("Update");
 		Console.WriteLine("row scrolled to y 5 shown: " + list[0].itemChild.activeSelf + "; row at y 0 shown: " + list[1].itemChild.activeSelf);
