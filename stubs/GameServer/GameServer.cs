@@ -91,6 +91,8 @@ namespace GameServer
 			switch (path.Substring(0, path.LastIndexOf('/')))
 			{
 				case "rest/user":
+					// updateInt01 to updateInt10 store the form's int01 to int10.
+					string slot = name.Replace("updateInt", "int");
 					if (name == "register")
 					{
 						player = new Dictionary<string, object> { { "generateId", Guid.NewGuid().ToString("N") }, { "appVer", int.Parse(form["appVer"]) } };
@@ -98,10 +100,12 @@ namespace GameServer
 						for (int i = 1; i <= 10; i++) player["int" + i.ToString("00")] = 0;
 						players[(string)player["generateId"]] = player;
 					}
-					else if (player != null && name == "updateUserName") player["userName"] = form["userName"];
-					else if (player != null && name.StartsWith("updateInt")) player[name.Substring(6).ToLowerInvariant()] = int.Parse(form[name.Substring(6).ToLowerInvariant()]);
-					else if (name != "login" && name != "loadStatus") return null;
-					if (player != null && name != "login" && name != "loadStatus") player["updateDatetime"] = DateTime.Now.ToString("s");
+					else if (name == "login" || name == "loadStatus") return player;
+					else if (player == null) return null;
+					else if (name == "updateUserName") player["userName"] = form["userName"];
+					else if (name.StartsWith("updateInt")) player[slot] = int.Parse(form[slot]);
+					else return null;
+					player["updateDatetime"] = DateTime.Now.ToString("s");
 					return player;
 				case "rest/history":
 					if (!rows.ContainsKey(name)) rows[name] = new List<NameValueCollection>();
