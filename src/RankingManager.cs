@@ -296,14 +296,15 @@ public class RankingManager : MonoBehaviour {
         });
     }
 
-    /// <summary>
-    /// Sets no tab colors, so colors from the previous tab remain.
-    /// </summary>
     public void GenerateItemTotal()
     {
         scoreTab.sprite = tab2;
         totalTab.sprite = tab1;
         comboTab.sprite = tab2;
+
+        scoreTab.color = Color.gray;
+        totalTab.color = Color.white;
+        comboTab.color = Color.gray;
 
         userRankingText.text = "TOTALSCORE RANKING";
         if (string.IsNullOrEmpty(UserName))
@@ -373,14 +374,15 @@ public class RankingManager : MonoBehaviour {
         });
     }
 
-    /// <summary>
-    /// Like the total board, it leaves tab colors unchanged.
-    /// </summary>
     public void GenerateItemCombo()
     {
         scoreTab.sprite = tab2;
         totalTab.sprite = tab2;
         comboTab.sprite = tab1;
+
+        scoreTab.color = Color.gray;
+        totalTab.color = Color.gray;
+        comboTab.color = Color.white;
 
         userRankingText.text = "COMBO RANKING";
 

@@ -95,11 +95,14 @@ public class RankingTests : SceneTest
 		Assert.Equal(new[] { "1st|40", "2nd|20" }, Rows().ConvertAll(r => Row(r).Substring(0, 6)));
 		Assert.Equal("2nd", Header("userYourNumberText"));
 
+		Func<Color[]> tabs = () => Array.ConvertAll(new[] { "scoreTab", "totalTab", "comboTab" }, t => Get<Image>(ranking, t).color);
 		RankingManager.UserName = "NAME";
 		ranking.GenerateItemCombo();
+		Assert.Equal(new[] { Color.gray, Color.gray, Color.white }, tabs());
 		Assert.Equal("NAME : 1st", Header("userYourNumberText"));
 		Assert.Equal(new[] { "3", "2", "1" }, Rows().ConvertAll(r => Get<Text>(r, "scoreText").text));
 		ranking.GenerateItemTotal();
+		Assert.Equal(new[] { Color.gray, Color.white, Color.gray }, tabs());
 		Assert.Equal("NAME : 2nd", Header("userYourNumberText"));
 
 		// A player who is not listed.
