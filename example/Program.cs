@@ -236,19 +236,19 @@ static class Program
 	static void LocalScoreDatabase()
 	{
 		// The device's part: the database at the path that SQLITECLASS names, made from the schema.
-		string path = "/data/data/com.syvero.smartbasketball/files/db_smartbasketball_sqlite.db";
+		var sqlite = new SQLITECLASS();
+		string path = (string)typeof(SQLITECLASS).GetField("db_path", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(sqlite);
 		Directory.CreateDirectory(Path.GetDirectoryName(path));
 		File.Delete(path);
 		using (var db = new SqliteConnection("Data Source=" + path))
 		{
 			db.Open();
-			new SqliteCommand(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "db_smartbasketball_sqlite.sql")), db).ExecuteNonQuery();
+			new SqliteCommand(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "score_database.sql")), db).ExecuteNonQuery();
 			var select = new SqliteCommand("INSERT INTO tbl_current_selection (player_name) VALUES (@name)", db);
 			select.Parameters.Add(new SqliteParameter("@name", "Alice"));
 			select.ExecuteNonQuery();
 		}
 
-		var sqlite = new SQLITECLASS();
 		string player = sqlite.getPlayerName();
 		Console.WriteLine("selected player: " + player);
 		sqlite.insertScoreToDB(player, 27, 2, 3);

@@ -1,13 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using Mono.Data.Sqlite;
 using Xunit;
 
 public class SqliteTests
 {
 	// The device's part: the database at the path that SQLITECLASS names, made from the schema.
-	const string DbPath = "/data/data/com.syvero.smartbasketball/files/db_smartbasketball_sqlite.db";
+	static readonly string DbPath = (string)typeof(SQLITECLASS).GetField("db_path", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(new SQLITECLASS());
 
 	static SqliteConnection Database()
 	{
@@ -15,7 +16,7 @@ public class SqliteTests
 		File.Delete(DbPath);
 		var db = new SqliteConnection("Data Source=" + DbPath);
 		db.Open();
-		new SqliteCommand(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "db_smartbasketball_sqlite.sql")), db).ExecuteNonQuery();
+		new SqliteCommand(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "score_database.sql")), db).ExecuteNonQuery();
 		return db;
 	}
 

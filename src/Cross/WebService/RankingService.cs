@@ -8,7 +8,7 @@ namespace Cross.WebService
     /// </summary>
     public class RankingService
     {
-        const string HOST = "https://lb2.game-server.example/SmartBasketball3DWeb/rest/ranking/";
+        const string HOST = "https://lb2.game-server.example/rest/ranking/";
 
         /// <summary>
         /// Players by best score.
