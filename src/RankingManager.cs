@@ -136,7 +136,6 @@ public class RankingManager : MonoBehaviour {
 
         bool rankInFlg = false;
         levelNameText.text = "ARRIVAL STAGE";
-        levelText.text = string.Empty + StageSelectManager.Level;
 
 
         // StageMax is read only after StageSet(1), so it must run before the clamp and the sum.
@@ -148,6 +147,7 @@ public class RankingManager : MonoBehaviour {
         {
             StageSelectManager.Level = StageBasket.StageMax;
         }
+        levelText.text = string.Empty + StageSelectManager.Level;
 
         // Sum of the per-stage high scores for stages 1 to StageMax, e.g. 120 + 80 + 0 gives 200.
         int score = 0;
@@ -170,11 +170,12 @@ public class RankingManager : MonoBehaviour {
             rankingItemList = new List<RankingItem>();
         }
 
-        // Rows arrive asynchronously; a reply after a tab switch still adds its rows to the shared
-        // list.
+        // Rows arrive asynchronously; a reply that comes after another board was chosen finds a
+        // newer list and is dropped.
+        List<RankingItem> items = rankingItemList;
         RankingService.LoadRankingScore(m =>
         {
-            if (m == null || m.list.Length == 0 || m.list[0] == null) { return; }
+            if (items != rankingItemList || m == null || m.list.Length == 0 || m.list[0] == null) { return; }
             for (int i = 0, max = m.list.Length; i < max; i++)
             {
                 if (m.list[i] == null)
@@ -262,9 +263,10 @@ public class RankingManager : MonoBehaviour {
             rankingItemList = new List<RankingItem>();
         }
 
+        List<RankingItem> items = rankingItemList;
         RankingService.LoadRankingInt02(m =>
         {
-            if (m == null || m.list.Length == 0 || m.list[0] == null) { return; }
+            if (items != rankingItemList || m == null || m.list.Length == 0 || m.list[0] == null) { return; }
             for (int i = 0, max = m.list.Length; i < max; i++)
             {
                 if (m.list[i] == null)
@@ -328,9 +330,10 @@ public class RankingManager : MonoBehaviour {
             rankingItemList = new List<RankingItem>();
         }
 
+        List<RankingItem> items = rankingItemList;
         RankingService.LoadRankingTotal(m =>
         {
-            if (m == null || m.list.Length == 0 || m.list[0] == null) { return; }
+            if (items != rankingItemList || m == null || m.list.Length == 0 || m.list[0] == null) { return; }
 
             for (int i = 0, max = m.list.Length; i < max; i++)
             {
@@ -405,9 +408,10 @@ public class RankingManager : MonoBehaviour {
             rankingItemList = new List<RankingItem>();
         }
 
+        List<RankingItem> items = rankingItemList;
         RankingService.LoadRankingInt01(m =>
         {
-            if (m == null || m.list.Length == 0 || m.list[0] == null) { return; }
+            if (items != rankingItemList || m == null || m.list.Length == 0 || m.list[0] == null) { return; }
             for (int i = 0, max = m.list.Length; i < max; i++)
             {
                 if (m.list[i] == null)

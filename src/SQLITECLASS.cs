@@ -19,10 +19,10 @@ public class SQLITECLASS
 			dbconn.Open ( );
 		 
 			// Define Query  and Execute
-			SqliteCommand dbcmd = new SqliteCommand(q_createTable, dbconn);
+			using SqliteCommand dbcmd = new SqliteCommand(q_createTable, dbconn);
 			// CloseConnection ties the connection's lifetime to the reader; the finally block also
 			// closes it.
-			SqliteDataReader reader = dbcmd.ExecuteReader(CommandBehavior.CloseConnection);
+			using SqliteDataReader reader = dbcmd.ExecuteReader(CommandBehavior.CloseConnection);
 			if (reader.HasRows) {
 				// Only the first row is read; any further rows are ignored.
 				while(reader.Read()) {
@@ -86,7 +86,7 @@ public class SQLITECLASS
 			Debug.Log("#### Insert SQL....." + q_Update.ToString());
 				
 			// Define Query  and Execute
-			SqliteCommand dbcmd = new SqliteCommand(q_Update, dbconn);
+			using SqliteCommand dbcmd = new SqliteCommand(q_Update, dbconn);
 			dbcmd.Parameters.Add(p0);
 			dbcmd.Parameters.Add(p1);
 			dbcmd.Parameters.Add(p2);

@@ -76,7 +76,8 @@ public class WebServiceTests : SceneTest
 		status.Play(3, 2);
 		for (int i = 1; i <= 4; i++) Frame(go, i * 10.5f);
 		int successes = 0;
-		status.Finish(Service.StageResultType.Success, 40, 2, 5, 3, 1, jo => successes++, null, null);
+		status.Finish(Service.StageResultType.Success, "easy", "hint", 40, 2, 5, 3, 1, null, null, null, null, null, null, null, null, null, null, null,
+			null, null, null, null, null, null, null, null, null, null, null, null, jo => successes++, null, null);
 		status.Finish(Service.StageResultType.Failure, 0, 0, 0, 0, 0, null, null, null);
 		go.SetActive(false);
 
@@ -84,7 +85,7 @@ public class WebServiceTests : SceneTest
 		Assert.Equal(new[] { "3", "2", "42", "1", "0", "1", "0" }, new[] { play["stageId"], play["stageVer"], play["playTime"], play["resultType"], play["int01"], play["int02"], play["int03"] });
 		var row = Assert.Single(server.Rows("insertCommonHistory"));
 		Assert.Equal("1", row["type"]);
-		Assert.Equal(id, row["string01"]);
+		Assert.Equal(new[] { id, "easy", "hint" }, new[] { row["string01"], row["string02"], row["string03"] });
 		// stage, version, success, failure, interruption, time, success time, failure time,
 		// interruption time, score, bronze, silver, gold, retry, usable moves, used moves
 		var slots = new List<string>();

@@ -89,10 +89,10 @@ namespace Cross.WebService
 		)
 		{
 			// Slot layout: type 1, the player's generateId in string01, and stageId and stageVer
-			// in int01 and int02. Caller values start at int03.
+			// in int01 and int02. Caller values fill string02, string03 and int03 on.
 			Service.InsertCommonHistory
 			(
-				1, Utility.GenerateId, null, null, this.stageId, this.stageVer, int03, int04, int05, int06, int07, int08, int09, int10,
+				1, Utility.GenerateId, string02, string03, this.stageId, this.stageVer, int03, int04, int05, int06, int07, int08, int09, int10,
 				int11, int12, int13, int14, int15, int16, int17, int18, int19, int20,
 				int21, int22, int23, int24, int25, int26, int27, int28, int29, int30,
 				success, failure, @finally
