@@ -197,7 +197,7 @@ static class Program
 		StageSelectManager.Level = 9;
 		BasketManager.ScoreModeBest = 31;
 		BasketManager.ScoreModeCombo = 6;
-		RankingManager.TotatlScore = 23;
+		RankingManager.TotalScore = 23;
 
 		// The board replaces its list of rows each time it is built.
 		Func<List<RankingItem>> rows = () => (List<RankingItem>)ranking.GetType().GetField("rankingItemList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ranking);

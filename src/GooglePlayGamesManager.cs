@@ -5,7 +5,7 @@ public class GooglePlayGamesManager : Cross.SingletonDontDestroy<GooglePlayGames
 {
     public static bool googlePlaySignIn = false;
 
-    static System.Action<bool> ec;
+    static System.Action<bool> reportScoreCallback;
 
     public static void Initialize(System.Action action )
     {
@@ -47,10 +47,10 @@ public class GooglePlayGamesManager : Cross.SingletonDontDestroy<GooglePlayGames
         long tempScore = score;
         string tempID = id;
        
-        if(ec==null)
+        if(reportScoreCallback==null)
         {
 
-            ec = (bool success) =>
+            reportScoreCallback = (bool success) =>
             {
                 Debug.Log("login: " + success);
                 if (success)
@@ -62,7 +62,7 @@ public class GooglePlayGamesManager : Cross.SingletonDontDestroy<GooglePlayGames
         }
 
 
-        Social.ReportScore(tempScore, tempID, ec);
+        Social.ReportScore(tempScore, tempID, reportScoreCallback);
 
        
 #endif

@@ -24,7 +24,7 @@ public class LoadHistoryCommonManager : MonoBehaviour {
     /// </summary>
     public void ServerScoreActive(JsonOperation jo)
     {
-        LoadSeverData();
+        LoadServerData();
     }
 
     /// <summary>
@@ -32,7 +32,7 @@ public class LoadHistoryCommonManager : MonoBehaviour {
     /// either may finish first, so each callback writes only its own labels plus the shared
     /// headers.
     /// </summary>
-    private void LoadSeverData()
+    private void LoadServerData()
     {
         LoadHistoryCommonService.LoadLoadHistoryCommonUser(m =>
         {

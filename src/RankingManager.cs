@@ -42,13 +42,13 @@ public class RankingManager : MonoBehaviour {
     [SerializeField]
     Text levelText;
 
-    public const string TotatlScoreSave = "TotalScoreSave";
+    public const string TotalScoreSave = "TotalScoreSave";
     public const string UserNameSave = "UserNameSave";
 
-    public static int TotatlScore
+    public static int TotalScore
     {
-        get { return PlayerPrefs.GetInt(TotatlScoreSave); }
-        set { PlayerPrefs.SetInt(TotatlScoreSave, value); }
+        get { return PlayerPrefs.GetInt(TotalScoreSave); }
+        set { PlayerPrefs.SetInt(TotalScoreSave, value); }
     }
 
     public static string UserName
@@ -319,7 +319,7 @@ public class RankingManager : MonoBehaviour {
         }
 
         bool rankInFlg = false;
-        userScoreText.text = TotatlScore.ToString();
+        userScoreText.text = TotalScore.ToString();
 
         if (rankingItemList != null || rankingItemList.Count != 0)
         {

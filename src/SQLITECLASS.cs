@@ -11,7 +11,7 @@ public class SQLITECLASS
 	public string getPlayerName() {
 		string conn = "Data Source=" + db_path; 
 		Debug.Log("CONN STR............." + conn);
-		string q_createTable = "SELECT player_name FROM tbl_current_selection;";
+		string q_Select = "SELECT player_name FROM tbl_current_selection;";
 
 		SqliteConnection dbconn = new SqliteConnection(conn);
 		try {
@@ -19,7 +19,7 @@ public class SQLITECLASS
 			dbconn.Open ( );
 		 
 			// Define Query  and Execute
-			using SqliteCommand dbcmd = new SqliteCommand(q_createTable, dbconn);
+			using SqliteCommand dbcmd = new SqliteCommand(q_Select, dbconn);
 			// CloseConnection ties the connection's lifetime to the reader; the finally block also
 			// closes it.
 			using SqliteDataReader reader = dbcmd.ExecuteReader(CommandBehavior.CloseConnection);
@@ -51,7 +51,7 @@ public class SQLITECLASS
 		
 		// Parameters bind by position to the question marks, so the Add order below must match the
 		// column list.
-		string q_Update = "INSERT INTO  tbl_score (player_name, player_score, player_country, max_stage_no, count_clean_shot ) Values (?, ?, ?, ?, ?); ";
+		string q_Insert = "INSERT INTO  tbl_score (player_name, player_score, player_country, max_stage_no, count_clean_shot ) Values (?, ?, ?, ?, ?); ";
 		
 		SqliteConnection dbconn = new SqliteConnection(conn);
 		try {	
@@ -83,10 +83,10 @@ public class SQLITECLASS
 			p4.DbType = DbType.Int32;
 			p4.Value = count_clean_shot;
 				
-			Debug.Log("#### Insert SQL....." + q_Update.ToString());
+			Debug.Log("#### Insert SQL....." + q_Insert.ToString());
 				
 			// Define Query  and Execute
-			using SqliteCommand dbcmd = new SqliteCommand(q_Update, dbconn);
+			using SqliteCommand dbcmd = new SqliteCommand(q_Insert, dbconn);
 			dbcmd.Parameters.Add(p0);
 			dbcmd.Parameters.Add(p1);
 			dbcmd.Parameters.Add(p2);

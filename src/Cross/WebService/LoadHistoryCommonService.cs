@@ -51,23 +51,23 @@ namespace Cross.WebService
         }
 
         /// <summary>
-        /// The ids are joined with underscores into dm, e.g. {3, 7, 9} gives "3_7_9"; dm is not
+        /// The ids are joined with underscores into idString, e.g. {3, 7, 9} gives "3_7_9"; idString is not
         /// sent, so the request depends only on generate_id and stageNum.
         /// </summary>
         public static JsonOperation LoadLoadHistoryCommonUser(Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally, params int[] id)
         {
-            string dm = string.Empty;
+            string idString = string.Empty;
             if (id != null && id.Length > 0)
             {
                 for (int i = 0, max = id.Length; i < max; i++)
                 {
-                    if (string.IsNullOrEmpty(dm))
+                    if (string.IsNullOrEmpty(idString))
                     {
-                        dm += id[i];
+                        idString += id[i];
                     }
                     else
                     {
-                        dm += "_" + id[i];
+                        idString += "_" + id[i];
                     }
                 }
             }
@@ -117,23 +117,23 @@ namespace Cross.WebService
         }
 
         /// <summary>
-        /// Identical to the user request except for the endpoint; dm is built the same way and
+        /// Identical to the user request except for the endpoint; idString is built the same way and
         /// likewise not sent.
         /// </summary>
         public static JsonOperation LoadLoadHistoryCommonAll(Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally, params int[] id)
         {
-            string dm = string.Empty;
+            string idString = string.Empty;
             if (id != null && id.Length > 0)
             {
                 for (int i = 0, max = id.Length; i < max; i++)
                 {
-                    if (string.IsNullOrEmpty(dm))
+                    if (string.IsNullOrEmpty(idString))
                     {
-                        dm += id[i];
+                        idString += id[i];
                     }
                     else
                     {
-                        dm += "_" + id[i];
+                        idString += "_" + id[i];
                     }
                 }
             }
