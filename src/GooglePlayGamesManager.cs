@@ -44,9 +44,6 @@ public class GooglePlayGamesManager : Cross.SingletonDontDestroy<GooglePlayGames
     public static void GooglePlayScoreSet(int score, string id)
     {
 #if UNITY_ANDROID && !UNITY_EDITOR
-        long tempScore = score;
-        string tempID = id;
-       
         if(reportScoreCallback==null)
         {
 
@@ -62,7 +59,7 @@ public class GooglePlayGamesManager : Cross.SingletonDontDestroy<GooglePlayGames
         }
 
 
-        Social.ReportScore(tempScore, tempID, reportScoreCallback);
+        Social.ReportScore(score, id, reportScoreCallback);
 
        
 #endif

@@ -66,18 +66,11 @@ public class LoginTimer : MonoBehaviour {
 
         // Dates are compared as concatenated digit strings with two-digit month and day, e.g.
         // 2024-1-31 gives "20240131" and 2024-2-1 gives "20240201", so every later day is greater.
-        var a = System.DateTime.Today.Year.ToString();
-        var b = System.DateTime.Today.Month.ToString("00");
-        var c = System.DateTime.Today.Day.ToString("00");
-        c = a + b + c;
-
-        var d = Year.ToString();
-        var e = Month.ToString("00");
-        var f = Day.ToString("00");
-        f = d + e + f;
+        var today = System.DateTime.Today.Year.ToString() + System.DateTime.Today.Month.ToString("00") + System.DateTime.Today.Day.ToString("00");
+        var saved = Year.ToString() + Month.ToString("00") + Day.ToString("00");
 
         // DailyBest is cleared only when today compares greater than the saved date.
-        if (int.Parse(c) > int.Parse(f))
+        if (int.Parse(today) > int.Parse(saved))
         {
             DailyBest = 0;
             Year = System.DateTime.Today.Year;
@@ -86,8 +79,8 @@ public class LoginTimer : MonoBehaviour {
             PlayerPrefs.Save();
         }
 
-        print(c);
-        print(f);
+        print(today);
+        print(saved);
         // The last session's figures are sent before the session counters restart.
         DataSend();
         OneLoginSecond = 0;

@@ -96,7 +96,7 @@ public class PlayerOperation_ScoreManagerScript : MonoBehaviour {
 				
 				// Seconds since the stage began, rounded up from Time.time against the
 				// whole-second stage start flag.
-				int timePlayed = Mathf.CeilToInt( (float)(Time.time) ) - gameBeanObj.stageStartTimeFlag;
+				int timePlayed = Mathf.CeilToInt( Time.time ) - gameBeanObj.stageStartTimeFlag;
 				// Each clean shot in this stage adds BONUS_TIME to the base span, so with a 60
 				// second span, 2 clean shots, a 5 second bonus and 50 seconds played, 20 seconds
 				// remain.

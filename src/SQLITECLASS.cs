@@ -83,7 +83,7 @@ public class SQLITECLASS
 			p4.DbType = DbType.Int32;
 			p4.Value = count_clean_shot;
 				
-			Debug.Log("#### Insert SQL....." + q_Insert.ToString());
+			Debug.Log("#### Insert SQL....." + q_Insert);
 				
 			// Define Query  and Execute
 			using SqliteCommand dbcmd = new SqliteCommand(q_Insert, dbconn);

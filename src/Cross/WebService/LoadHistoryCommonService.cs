@@ -23,7 +23,7 @@ namespace Cross.WebService
         /// </summary>
         public static JsonOperation LoadLoadHistoryCommonUser()
         {
-            return LoadLoadHistoryCommonUser((Action<LoadHistoryCommon>)null);
+            return LoadLoadHistoryCommonUser(null);
         }
 
         /// <summary>
@@ -42,12 +42,12 @@ namespace Cross.WebService
 
             // Passing the parser as @finally with null success and failure makes it the only
             // handler.
-            return LoadLoadHistoryCommonUser((Action<JsonOperation>)null, (Action<JsonOperation>)null, success);
+            return LoadLoadHistoryCommonUser(null, null, success);
         }
 
         public static JsonOperation LoadLoadHistoryCommonUser(Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
         {
-            return LoadLoadHistoryCommonUser(success, failure, @finally, (int[])null);
+            return LoadLoadHistoryCommonUser(success, failure, @finally, null);
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace Cross.WebService
         /// </summary>
         public static JsonOperation LoadLoadHistoryCommonAll()
         {
-            return LoadLoadHistoryCommonAll((Action<LoadHistoryCommon>)null);
+            return LoadLoadHistoryCommonAll(null);
         }
 
         /// <summary>
@@ -108,12 +108,12 @@ namespace Cross.WebService
                 if (result != null) { result(data); }
             };
 
-            return LoadLoadHistoryCommonAll((Action<JsonOperation>)null, (Action<JsonOperation>)null, success);
+            return LoadLoadHistoryCommonAll(null, null, success);
         }
 
         public static JsonOperation LoadLoadHistoryCommonAll(Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
         {
-            return LoadLoadHistoryCommonAll(success, failure, @finally, (int[])null);
+            return LoadLoadHistoryCommonAll(success, failure, @finally, null);
         }
 
         /// <summary>

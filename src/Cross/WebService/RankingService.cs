@@ -41,7 +41,7 @@ namespace Cross.WebService
 
         public static JsonOperation UpdateName(string name)
         {
-            return Service.UpdateUserName(name, (Action<User>)null);
+            return Service.UpdateUserName(name, null);
         }
 
         /// <summary>

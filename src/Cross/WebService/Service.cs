@@ -31,7 +31,7 @@ namespace Cross.WebService
 		/// </summary>
 		public static User User { get; private set; }
 
-		public static JsonOperation LoadMain() { return Service.LoadMain((System.Action<Main>)null); }
+		public static JsonOperation LoadMain() { return Service.LoadMain(null); }
 
 		public static JsonOperation LoadMain(System.Action<Main> result)
 		{
@@ -42,7 +42,7 @@ namespace Cross.WebService
 				Main main = jo != null ? jo.GetJson<Main>() : null;
 				if (result != null) result(main);
 			};
-			return Service.LoadMain((System.Action<JsonOperation>)null, (System.Action<JsonOperation>)null, success);
+			return Service.LoadMain(null, null, success);
 		}
 
 		public static JsonOperation LoadMain(System.Action<JsonOperation> success, System.Action<JsonOperation> failure, System.Action<JsonOperation> @finally)
@@ -84,7 +84,7 @@ namespace Cross.WebService
 				DialogJsonObject dialogJO = jo != null ? jo.GetJson<DialogJsonObject>() : null;
 				if (result != null) result(dialogJO);
 			};
-			return Service.LoadDialog((System.Action<JsonOperation>)null, (System.Action<JsonOperation>)null, success);
+			return Service.LoadDialog(null, null, success);
 		}
 
 		public static JsonOperation LoadDialog(System.Action<JsonOperation> success, System.Action<JsonOperation> failure, System.Action<JsonOperation> @finally)
@@ -113,7 +113,7 @@ namespace Cross.WebService
 				User u = jo != null ? jo.GetJson<User>() : null;
 				if (failure != null) failure(u);
 			};
-			return Service.LoadUserStatus(Utility.GenerateId, successhandler, failurehandler, (System.Action<JsonOperation>)null);
+			return Service.LoadUserStatus(Utility.GenerateId, successhandler, failurehandler, null);
 		}
 
 		/// <summary>
@@ -149,7 +149,7 @@ namespace Cross.WebService
 				User = jo != null ? jo.GetJson<User>() : null;
 				if (result != null) result(User);
 			};
-			return Service.UserRegister((System.Action<JsonOperation>)null, (System.Action<JsonOperation>)null, success);
+			return Service.UserRegister(null, null, success);
 		}
 
 		public static JsonOperation UserRegister(System.Action<JsonOperation> success, System.Action<JsonOperation> failure, System.Action<JsonOperation> @finally)
@@ -198,7 +198,7 @@ namespace Cross.WebService
 				User = jo != null ? jo.GetJson<User>() : null;
 				if (result != null) result(User);
 			};
-			return Service.UserLogin(generateId, appVer, (System.Action<JsonOperation>)null, (System.Action<JsonOperation>)null, success);
+			return Service.UserLogin(generateId, appVer, null, null, success);
 		}
 
 		public static JsonOperation UserLogin(System.Action<JsonOperation> success, System.Action<JsonOperation> failure, System.Action<JsonOperation> @finally)
@@ -235,7 +235,7 @@ namespace Cross.WebService
 				User = jo != null ? jo.GetJson<User>() : null;
 				if (result != null) result(User);
 			};
-			return Service.UpdateUserName(userName, (System.Action<JsonOperation>)null, (System.Action<JsonOperation>)null, success);
+			return Service.UpdateUserName(userName, null, null, success);
 		}
 
 		public static JsonOperation UpdateUserName(string userName, System.Action<JsonOperation> success, System.Action<JsonOperation> failure, System.Action<JsonOperation> @finally)
