@@ -31,12 +31,7 @@ public class GameControllerScript : MonoBehaviour {
 	/// always cleared.
 	/// </summary>
 	public void stageTimeOver() {
-		int target = 0;
-		if (gameBeanObj.currentStage == 1) {
-			target = Constants.STAGE1_CLEAR_POINT;
-		} else if (gameBeanObj.currentStage == 2) {
-			target = Constants.STAGE2_CLEAR_POINT;
-		}
+		int target = scoreManager.getTargetPoint(gameBeanObj.currentStage);
 		gameBeanObj.currentGameState = gameBeanObj.scoreCurrentStage >= target ? GameState.STAGE_OVER : GameState.GAME_OVER;
 	}
 

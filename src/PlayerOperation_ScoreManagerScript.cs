@@ -230,7 +230,7 @@ public class PlayerOperation_ScoreManagerScript : MonoBehaviour {
 		this.gameControl = theControl;
 	}
 	
-	int getTargetPoint(int stageNo) {
+	public int getTargetPoint(int stageNo) {
 		if (stageNo == 1) {
 			return Constants.STAGE1_CLEAR_POINT;
 		} else if (stageNo == 2) {
